@@ -123,7 +123,7 @@ public class ObjectSciptter : MonoBehaviour {
 		sayi = objs.Length;
 		for (int i = 0; i < sayi; i++) {
 			belirle = Random.Range (1, 3);
-			if (i == sayi && cache>0) {
+			if (i == sayi - 1 && cache>0) {
 				 objs[i].GetComponent<Image>().overrideSprite = fire;
 				cache--;
 			}else if(cache == 0){
@@ -189,7 +189,7 @@ public class ObjectSciptter : MonoBehaviour {
 			if (second < 10) {
 				timeui.GetComponent<Text> ().color = Color.red;
 			}
-			if (second >= 2) {
+			if (Mathf.CeilToInt (second) >= 2) {
 				timeui.GetComponent<Text> ().text = Mathf.CeilToInt (second) + " secs";
 			} else {
 				timeui.GetComponent<Text> ().text = Mathf.CeilToInt (second) + " sec";

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -29,5 +30,41 @@ public class Tests {
 		s = Level (17);
 		Assert.Equal (24f, s.second);
 		Assert.Equal (2f - 7f / 85, s.DegismeHizi);
+	}
+
+	[Fact]
+	public void ShuffleDealsOwedFiresEachInterval () {
+		ObjectSciptter s = Level (1);
+		s.objs = new[] { s.objs[0], s.objs[1] }; // two tiles: a deal of water alone comes often
+		s.DesiredEnemyQuantity = 1;
+		s.DegismeHizi = 0.1f;
+		Frames (s, 31);
+		for (int deal = 0; deal < 100; deal++) {
+			Assert.All (s.objs, o => Assert.NotNull (o.GetComponent<Image> ().overrideSprite));
+			Assert.Single (s.objs, o => o.GetComponent<Image> ().overrideSprite == s.fire);
+			foreach (GameObject o in s.objs)
+				o.GetComponent<Image> ().overrideSprite = null;
+			Frames (s, 4);
+		}
+	}
+
+	[Fact]
+	public void CountdownShowsWholeSecondsThenFails () {
+		ObjectSciptter s = Level (11); // 20 s
+		Text timer = s.timeui.GetComponent<Text> ();
+		Frames (s, 30 + 45); // the banner, then 18.5 s left
+		Assert.Equal ("19 secs", timer.text);
+		Assert.NotEqual (Color.red, timer.color);
+		Assert.Equal (1f - 1.5f / 20, s.GetComponent<Camera> ().backgroundColor.g, 0.01f);
+		Frames (s, 270); // 9.5 s left
+		Assert.Equal ("10 secs", timer.text);
+		Assert.Equal (Color.red, timer.color);
+		Assert.Equal (1f - 10.5f / 20, s.GetComponent<Camera> ().backgroundColor.g, 0.01f);
+		Frames (s, 240);
+		Assert.Equal ("2 secs", timer.text);
+		Frames (s, 30);
+		Assert.Equal ("1 sec", timer.text);
+		Frames (s, 30);
+		Assert.True (s.failobj.activeSelf);
 	}
 }
