@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -7,12 +9,17 @@ using Xunit;
 public class Tests {
 	static ObjectSciptter Level (int level) {
 		PlayerPrefs.SetInt ("level", level);
+		Application.loadedLevelName = null;
 		return Program.LoadScene ();
 	}
 
 	static void Frames (ObjectSciptter s, int count) {
 		for (int i = 0; i < count; i++)
 			s.Frame (1f / 30);
+	}
+
+	static GameObject Tile (ObjectSciptter s, Sprite sprite) {
+		return s.objs.FirstOrDefault (o => o.GetComponent<Image> ().overrideSprite == sprite);
 	}
 
 	[Fact]
@@ -66,5 +73,62 @@ public class Tests {
 		Assert.Equal ("1 sec", timer.text);
 		Frames (s, 30);
 		Assert.True (s.failobj.activeSelf);
+	}
+
+	[Fact]
+	public void TappingEveryFireWins () {
+		ObjectSciptter s = Level (1);
+		for (int frame = 0; frame < 900 && s.DesiredEnemyQuantity > 0; frame++) {
+			Frames (s, 1);
+			GameObject fire = Tile (s, s.fire);
+			if (fire == null)
+				continue; // the banner, or all tapped: wait for the next deal
+			int owed = s.DesiredEnemyQuantity;
+			s.press (fire);
+			Assert.Equal (s.water, fire.GetComponent<Image> ().overrideSprite);
+			Assert.Equal (owed - 1, s.DesiredEnemyQuantity);
+		}
+		Frames (s, 1);
+		Assert.True (s.wonobj.activeSelf);
+		Assert.False (s.playobj.activeSelf);
+		Assert.Equal (s.gren, s.GetComponent<Camera> ().backgroundColor);
+	}
+
+	[Theory]
+	[InlineData (3, 4, false)]
+	[InlineData (14, 1, true)] // the fifteenth death shows an ad
+	public void TapOnWaterFailsAndCountsDeaths (int deaths, int after, bool ad) {
+		PlayerPrefs.SetInt ("olum", deaths);
+		ObjectSciptter s = Level (1);
+		Frames (s, 31);
+		StringWriter output = new StringWriter ();
+		Console.SetOut (output);
+		s.press (Tile (s, s.water));
+		Assert.True (s.failobj.activeSelf);
+		Assert.Equal (s.red, s.GetComponent<Camera> ().backgroundColor);
+		Assert.Equal (after, PlayerPrefs.GetInt ("olum"));
+		Assert.Equal (ad, output.ToString ().Contains ("YOUR_AD_UNIT_ID"));
+	}
+
+	[Theory]
+	[InlineData (1, 2, "level1")]
+	[InlineData (3, 4, "level2")]
+	[InlineData (10, 11, "level3")]
+	[InlineData (16, 17, "level4")]
+	[InlineData (20, 21, "level5")]
+	[InlineData (24, 25, "level6")]
+	[InlineData (31, 32, "End")]
+	[InlineData (40, 8, "level2")] // 41 wraps to 41 / 5
+	public void NextLevelSavesAndLoadsItsScene (int level, int next, string scene) {
+		Level (level).NextLevel ();
+		Assert.Equal (next, PlayerPrefs.GetInt ("level"));
+		Assert.Equal (scene, Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void RetryLoadsTheSavedLevelsScene () {
+		Level (12).tekrar ();
+		Assert.Equal (12, PlayerPrefs.GetInt ("level"));
+		Assert.Equal ("level3", Application.loadedLevelName);
 	}
 }
