@@ -52,6 +52,7 @@ public class Program {
 				Console.WriteLine ("scene " + Application.loadedLevelName);
 				if (Application.loadedLevelName == "End")
 					return;
+				s.SendMessage ("OnDestroy");
 				s = LoadScene ();
 			}
 			for (int i = 0; i < (line == "" ? 30 : 1); i++)

@@ -116,6 +116,12 @@ public class ObjectSciptter : MonoBehaviour {
 		StartCoroutine(ReklamiGoster());
 	}
 
+	// releases the interstitial when the scene goes
+	void OnDestroy () {
+		if (reklamObjesi != null)
+			reklamObjesi.Destroy ();
+	}
+
 
 	void AssetBuilder(){
 		// atıyoz spriteları random

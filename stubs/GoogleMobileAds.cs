@@ -16,5 +16,6 @@ namespace GoogleMobileAds.Api {
 		public void LoadAd (AdRequest request) { loaded = true; }
 		public bool IsLoaded () { return loaded; }
 		public void Show () { Console.WriteLine ("ad " + adUnitId); }
+		public void Destroy () { Console.WriteLine ("ad destroyed"); }
 	}
 }
