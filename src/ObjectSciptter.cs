@@ -35,7 +35,7 @@ public class ObjectSciptter : MonoBehaviour {
 	// özel değişkenler
 	public float bolen;
 
-	GoogleMobileAds.Api.InterstitialAd reklamObjesi;
+	InterstitialAd reklamObjesi;
 
 	// Use this for initialization
 	void Start () {
